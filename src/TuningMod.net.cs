@@ -87,6 +87,20 @@ namespace _wellaNex
                 previewTab.Controls.Add(nameButton);
                 this.nameButton = nameButton;
 
+                GButton button1 = new GButton("button1");
+                button1.Text = "Spawn a car";
+                button1.Width = 0.3f;
+                button1.Top = nameButton.Bounds.Bottom + 0.05f;
+                button1.Click += new EventHandler(button1_Click);
+                previewTab.Controls.Add(button1);
+
+                GButton button2 = new GButton("button2");
+                button2.Text = "Spawn a black Sentinel";
+                button2.Width = 0.3f;
+                button2.Top = button1.Bounds.Bottom + 0.05f;
+                button2.Click += new EventHandler(button2_Click);
+                previewTab.Controls.Add(button2);
+
                 tabControl.Pages.Add(previewTab);
 
                 GTabPage bodyTab = new GTabPage();

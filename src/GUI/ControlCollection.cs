@@ -14,7 +14,10 @@ namespace _wellaNex.GUI
         {
             // A duplicate name throws rather than adding a second control.
             if (!ControlExists(control.Name))
+            {
                 this.List.Add(control);
+                OnControlAdded();
+            }
             else
                 throw new Exception("Control with same name already exists");
         }
