@@ -192,9 +192,9 @@ namespace GTA
     {
         Vector3 position, rotation;
         float fov = 45f;
-        public Vector3 Position { get { return position; } set { position = value; } }
-        public Vector3 Rotation { get { return rotation; } set { rotation = value; } }
-        public float FOV { get { return fov; } set { fov = value; } }
+        public Vector3 Position { get { return position; } set { position = value; Console.WriteLine("camera position = " + value); } }
+        public Vector3 Rotation { get { return rotation; } set { rotation = value; Console.WriteLine("camera rotation = " + value); } }
+        public float FOV { get { return fov; } set { fov = value; Console.WriteLine("camera FOV = " + value); } }
         public void LookAt(Vector3 target) { Console.WriteLine("camera looks at " + target); }
         public void Activate() { Console.WriteLine("camera activated"); }
         public void Deactivate() { Console.WriteLine("camera deactivated"); }
