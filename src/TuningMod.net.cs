@@ -69,9 +69,9 @@ namespace _wellaNex
 
                 // Both drawing handlers run every frame. The neon update must run even while the
                 // GUI is hidden.
-                this.KeyDown += new GTA.KeyEventHandler(GUITest_KeyDown);
-                this.KeyUp += new GTA.KeyEventHandler(GUITest_KeyUp);
-                this.PerFrameDrawing += new GraphicsEventHandler(GUITest_PerFrameDrawing);
+                this.KeyDown += new GTA.KeyEventHandler(TuningMod_KeyDown);
+                this.KeyUp += new GTA.KeyEventHandler(TuningMod_KeyUp);
+                this.PerFrameDrawing += new GraphicsEventHandler(gui_PerFrameDrawing);
                 this.PerFrameDrawing += new GraphicsEventHandler(TuningMod_PerFrameDrawing);
 
                 GTabControl tabControl = new GTabControl("tabControl1");
@@ -310,7 +310,7 @@ namespace _wellaNex
             if (x)
                 PerformHydraulics(HydraulicsLoc.All);
         }
-        void GUITest_KeyUp(object sender, GTA.KeyEventArgs e)
+        void TuningMod_KeyUp(object sender, GTA.KeyEventArgs e)
         {
             // Releasing the right button fixes the camera again; pressing it in KeyDown freed the
             // camera.
@@ -497,7 +497,7 @@ namespace _wellaNex
         }
 
 
-        void GUITest_PerFrameDrawing(object sender, GraphicsEventArgs e)
+        void gui_PerFrameDrawing(object sender, GraphicsEventArgs e)
         {
             if (DrawGui)
                 gui.Draw(e.Graphics);
@@ -669,7 +669,7 @@ namespace _wellaNex
             return Function.Call<bool>("IS_VEHICLE_EXTRA_TURNED_ON", veh, extraId);
         }
         
-        void GUITest_KeyDown(object sender, GTA.KeyEventArgs e)
+        void TuningMod_KeyDown(object sender, GTA.KeyEventArgs e)
         {
             // The && order matters: pv is only read once the player is known to be in a vehicle,
             // so it does not throw here.
