@@ -303,11 +303,10 @@ namespace _wellaNex
 
         void hydraulicsToggle_Click(object sender, EventArgs e)
         {
-            bool x = hydraulicsToggle.Checked;
             // Stored on the vehicle itself, so each vehicle keeps its own hydraulics state, which
             // KeyDown reads.
             pv.SetMetadata<bool>("hydraulics_enabled", true, hydraulicsToggle.Checked);
-            if (x)
+            if (hydraulicsToggle.Checked)
                 PerformHydraulics(HydraulicsLoc.All);
         }
         void TuningMod_KeyUp(object sender, GTA.KeyEventArgs e)
