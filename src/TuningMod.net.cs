@@ -278,26 +278,26 @@ namespace _wellaNex
             Vehicle veh = Player.LastVehicle;
             if (veh != null && veh.Exists() && veh.isOnAllWheels)
             {
-                float f = 0f;
-                float s = 0f;
+                float x = 0f;
+                float y = 0f;
                 float hyd = 0.7f;
                 if (loc == HydraulicsLoc.Back)
                 {
-                    s = -hyd;
+                    y = -hyd;
                 }
                 else if (loc == HydraulicsLoc.Front)
                 {
-                    s = hyd;
+                    y = hyd;
                 }
                 else if (loc == HydraulicsLoc.Right)
                 {
-                    f = hyd / 2;
+                    x = hyd / 2;
                 }
                 else if (loc == HydraulicsLoc.Left)
                 {
-                    f = -hyd / 2;
+                    x = -hyd / 2;
                 }
-                veh.ApplyForce(new Vector3(0.1f, 0.1f, 1.5f), new Vector3(f, s, 0f));
+                veh.ApplyForce(new Vector3(0.1f, 0.1f, 1.5f), new Vector3(x, y, 0f));
             }
         }
 
@@ -465,9 +465,9 @@ namespace _wellaNex
 
         void body_Click(object sender, EventArgs e)
         {
-            GButton f = sender as GButton;
+            GButton button = sender as GButton;
             // The button's tag must be a boxed int, or the unboxing cast throws.
-            SetVehicleExtra(pv, f.GetTag<int>(), f.Checked);
+            SetVehicleExtra(pv, button.GetTag<int>(), button.Checked);
         }
 
         private void SetVehicleExtra(Vehicle veh, int extraId, bool enable)
